@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class scaleThisTimed : MonoBehaviour {
+	
+	public float	scale;
+	
+	public float	delayBeforeBegin;
+	public float	scaleUpTime;
+	public float	remainScaled;
+	public float	scaleDownTime;
+	
+	public void Update () {
+		
+	}
+}

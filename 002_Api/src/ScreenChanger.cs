@@ -1,0 +1,10 @@
+using UnityEngine;
+
+
+public class ScreenChanger : MonoBehaviour
+{
+    public void LoadScene(string name)
+    {
+        Application.LoadLevel(name);
+    }
+}
