@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -53,7 +54,35 @@ public static class Scenes
         return Host.Prefab(car);
     }
 
-    /// <summary>The race level "buildings": camera, score board, HUD and the car's spawn point.</summary>
+    /// <summary>A road piece as a prefab: Dispose on it, and a RoadSpawnTrigger at its end that lays the next piece.</summary>
+    public static GameObject RoadPiece()
+    {
+        GameObject road = Make("Road");
+        Add<Dispose>(road);
+        GameObject end = Make("RoadEnd", road.transform);
+        end.transform.localPosition = new Vector3(0, 0, 100);
+        Add<Collider>(end);
+        Transform next = Make("NextRoad", road.transform).transform;
+        next.localPosition = new Vector3(0, 0, 120);
+        Add<RoadSpawnTrigger>(end, t =>
+        {
+            t.Road_Start = t.Road_Bridge = t.Road_2 = t.Road_3 = t.Road_4 = t.Road_5 = road;
+            t.Road_6 = t.Road_7 = t.Road_8 = t.Road_9 = t.Road_10 = road;
+            t.pos = next;
+        });
+        return Host.Prefab(road);
+    }
+
+    /// <summary>A coin as a prefab: a trigger collider with its script.</summary>
+    public static GameObject Coin()
+    {
+        GameObject coin = Make("Coin");
+        Add<Collider>(coin);
+        Add<CoinRotate>(coin);
+        return Host.Prefab(coin);
+    }
+
+    /// <summary>The race level "buildings": camera, score board, HUD, the car's spawn point, the first road piece and a coin spawner.</summary>
     public static void Race()
     {
         GameObject cam = Make("Main Camera", null, "MainCamera");
@@ -79,5 +108,13 @@ public static class Scenes
 
         Add<GUIElements>(Make("HUD"), g => g.guiSkin = new GUISkin());
         Add<Playerspawn>(Make("Playerspawn"), p => p.Cars = new[] { PlayerCar() });
+        UnityEngine.Object.Instantiate(RoadPiece(), Vector3.zero, Quaternion.identity);
+        GameObject spawner = Make("CoinSpawner");
+        Add<CoinSpawner>(spawner, c =>
+        {
+            c.CoinPrefab = Coin();
+            c.spawnPoints = new List<Transform> { Make("CoinPoint1", spawner.transform).transform, Make("CoinPoint2", spawner.transform).transform };
+            c.spawnPoints[1].localPosition = new Vector3(4, 0, 0);
+        });
     }
 }

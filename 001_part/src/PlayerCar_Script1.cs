@@ -107,6 +107,7 @@ public class PlayerCar_Script1 : MonoBehaviour
         Sheild = (float)0;
         NOSup();
         FuelTankUpgrade();
+        EngineTorqueUpgrade();
         // This runs after NOSup and replaces the 165 it set. Boost starts at 10 only when the
         // saved Boost is 10, and at 0 otherwise.
         if (PlayerPrefs.GetInt("Boost") == 10)

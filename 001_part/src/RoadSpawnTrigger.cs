@@ -33,6 +33,7 @@ public class RoadSpawnTrigger : MonoBehaviour {
 	
 	public virtual void OnTriggerEnter ( Collider other  )  {
 		if (other.collider.tag == "Player") {
+			ScoreSystem.myScore++;
 			Now ();
 			SendMessageUpwards("DisposeMe");
 			Debug.LogError("Now Spawn ");

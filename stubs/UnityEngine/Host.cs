@@ -27,7 +27,8 @@ namespace UnityEngine
         /// <summary>Empties the scene, the saved prefs, the clock, the input and every stand-in's state.</summary>
         public static void Reset()
         {
-            objects.Clear(); doomed.Clear(); coroutines.Clear(); later.Clear(); scenes.Clear(); levels.Clear();
+            foreach (GameObject go in objects.ToList()) Remove(go);
+            doomed.Clear(); coroutines.Clear(); later.Clear(); scenes.Clear(); levels.Clear();
             pendingLevel = null;
             PlayerPrefs.DeleteAll();
             Time.timeScale = 1; Time.time = 0; Time.deltaTime = 0;
@@ -230,7 +231,7 @@ namespace UnityEngine
         {
             for (Type t = from.GetType(); t != typeof(Component) && t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
-                    if (!f.IsNotSerialized && !f.IsInitOnly) f.SetValue(to, Remap(f.GetValue(from), map));
+                    if (!f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsInitOnly) f.SetValue(to, Remap(f.GetValue(from), map));
         }
 
         static object Remap(object value, Dictionary<object, object> map)

@@ -47,6 +47,7 @@ namespace UnityEngine
             return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
         }
         public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
+        public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return a + (b - a) * Mathf.Clamp01(t); }
         public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
         public override string ToString() { return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ", " + z.ToString("F1") + ")"; }
     }
@@ -181,6 +182,7 @@ namespace UnityEngine
         public const float Deg2Rad = (float)(Math.PI / 180);
         public const float Rad2Deg = (float)(180 / Math.PI);
         public static float Abs(float f) { return Math.Abs(f); }
+        public static float Max(float a, float b) { return Math.Max(a, b); }
         public static float Clamp01(float f) { return Math.Clamp(f, 0f, 1f); }
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
         public static float Repeat(float t, float length) { return t - (float)Math.Floor(t / length) * length; }

@@ -65,8 +65,9 @@ namespace UnityEngine
             Vector3 d = direction.normalized;
             foreach (Collider c in Host.Live().SelectMany(go => go.components.OfType<Collider>()))
             {
-                if (c is WheelCollider || !c.enabled) continue;
-                Vector3 center = c.transform.position, half = c.transform.localScale / 2;
+                Vector3 center = c.transform.position, half = c.transform.localScale / 2, o = origin - center;
+                // As in Unity, wheels and colliders the ray starts inside are not hit.
+                if (c is WheelCollider || !c.enabled || (Math.Abs(o.x) <= half.x && Math.Abs(o.y) <= half.y && Math.Abs(o.z) <= half.z)) continue;
                 float near = 0, far = maxDistance;
                 if (Slab(origin.x, d.x, center.x - half.x, center.x + half.x, ref near, ref far)
                     && Slab(origin.y, d.y, center.y - half.y, center.y + half.y, ref near, ref far)
