@@ -107,7 +107,7 @@ public static class Scenes
         });
 
         Add<GUIElements>(Make("HUD"), g => g.guiSkin = new GUISkin());
-        Add<Playerspawn>(Make("Playerspawn"), p => p.Cars = new[] { PlayerCar() });
+        Add<Playerspawn>(Make("Playerspawn"), p => p.Cars = new[] { PlayerCar(), PlayerCar(), PlayerCar() });
         UnityEngine.Object.Instantiate(RoadPiece(), Vector3.zero, Quaternion.identity);
         GameObject spawner = Make("CoinSpawner");
         Add<CoinSpawner>(spawner, c =>

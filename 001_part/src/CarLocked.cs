@@ -27,7 +27,7 @@ public class CarLocked : MonoBehaviour {
         if (CarName == "GTR35") 			
 	    PlayerPrefs.SetString (CarName, "Unlocked");
 	
-		// Coins are read once here; the unlock check below uses this copy.
+		// Coins are read here for this screen; the unlock below reads the saved coins again.
 		TotalCoinsValue = PlayerPrefs.GetInt("TotalCoins");
 		
 		if (PlayerPrefs.GetString(CarName) == null)
@@ -66,16 +66,15 @@ public class CarLocked : MonoBehaviour {
 		 
 		GUI.DrawTexture (new Rect (native_width - native_width, native_height - 700, 200, 110), Specs, ScaleMode.ScaleToFit, true, 0);	 
 	 
-		// Unlocking needs strictly more coins than the price, so 500 coins cannot buy a 500-coin
-		// car.
+		// Unlocking needs at least the price in saved coins, so 500 coins buy a 500-coin car.
 		if (show)
-			if (GUI.Button (r1, Locked, guiSkin) && TotalCoinsValue > CarPrice)
+			if (GUI.Button (r1, Locked, guiSkin) && PlayerPrefs.GetInt("TotalCoins") >= CarPrice)
             if (locked)
             {
                 PlayerPrefs.SetString(CarName, "Unlocked");
 
                 // The price is deducted and saved; 800 coins for a 500-coin car leaves 300.
-                int unlock = TotalCoinsValue - CarPrice;
+                int unlock = PlayerPrefs.GetInt("TotalCoins") - CarPrice;
                 PlayerPrefs.SetInt("TotalCoins", unlock);
                 locked = false;
             }

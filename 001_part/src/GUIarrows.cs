@@ -60,10 +60,10 @@ public class GUIarrows : MonoBehaviour
 			carManager.SendMessage("Back");
 
 		}
-		if(GUI.Button(new Rect(native_width - 150 ,  native_height - 300,150,110), NOSButton, guiSkin) && PlayerPrefs.GetInt("Boost") == 0 && TotalCoinsValue > NOSBuyAmount) 
+		if(GUI.Button(new Rect(native_width - 150 ,  native_height - 300,150,110), NOSButton, guiSkin) && PlayerPrefs.GetInt("Boost") == 0 && PlayerPrefs.GetInt("TotalCoins") >= NOSBuyAmount) 
 		{
 
-			int NonTotalcoins= TotalCoinsValue - NOSBuyAmount;
+			int NonTotalcoins= PlayerPrefs.GetInt("TotalCoins") - NOSBuyAmount;
 			PlayerCar_Script1.BoostValue = 10;
 			PlayerPrefs.SetInt("TotalCoins",NonTotalcoins);
 			PlayerPrefs.SetInt("Boost",10);

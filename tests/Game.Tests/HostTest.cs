@@ -13,10 +13,12 @@ public abstract class HostTest
     {
         Host.Reset();
         Host.Scene("menu", null);
+        Host.Scene("garage", null);
         Host.Scene("buildings", Scenes.Race);
         ScoreSystem.GameEnd = false;
         GUIElements.DisableMe = false;
         PlayerCar_Script1.DamageToApply = 35;
+        Indexer.index = 0;
     }
 
     protected static GameObject Make(string name, Transform parent = null, string tag = "Untagged") { return Scenes.Make(name, parent, tag); }
