@@ -6,13 +6,13 @@ public class MyAssets : IStoreAssets {
     public const string COINS_CURRENCY_ID = "coin_currency_id";
     public const string BANANA_CURRENCY_ID = "banana_currency_id";
     
-    public static string THOUSANDCOINSPACK_ID;
+    public static string THOUSANDCOINSPACK_ID = GameData.Instance.virtualCurrencyPack1;
     
-    public static string BAT_ID;
-    public static string BALL_ID;
-    public static string STADIUM_ID;
+    public static string BAT_ID = GameData.Instance.inAppId1;
+    public static string BALL_ID = GameData.Instance.inAppId2;
+    public static string STADIUM_ID = GameData.Instance.inAppId3;
     
-    public static string NOADS_ID;
+    public static string NOADS_ID = GameData.Instance.NOADS_ID;
 
 
     public MyAssets() {
