@@ -11,7 +11,6 @@ namespace UnityEngine
         public Vector2(float x, float y) { this.x = x; this.y = y; }
         public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
         public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-        public override string ToString() { return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ")"; }
     }
 
     public struct Vector3
@@ -48,7 +47,6 @@ namespace UnityEngine
         }
         public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return a + (b - a) * Mathf.Clamp01(t); }
-        public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
         public override string ToString() { return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ", " + z.ToString("F1") + ")"; }
     }
 
@@ -71,7 +69,6 @@ namespace UnityEngine
         {
             return AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
         }
-        public static Quaternion Euler(Vector3 e) { return Euler(e.x, e.y, e.z); }
 
         public Vector3 eulerAngles
         {

@@ -11,7 +11,7 @@ namespace UnityEngine
 
     public struct JointSpring
     {
-        public float spring, damper, targetPosition;
+        public float spring, damper;
     }
 
     public struct WheelHit
@@ -38,8 +38,9 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity, centerOfMass;
-        public float drag, mass = 1;
-        public void AddForceAtPosition(Vector3 force, Vector3 position) { velocity += force / mass * Time.deltaTime; }
+        public float drag;
+        /// <summary>Changes the velocity as a unit mass would; the position does not matter here.</summary>
+        public void AddForceAtPosition(Vector3 force, Vector3 position) { velocity += force * Time.deltaTime; }
     }
 
     public struct Ray

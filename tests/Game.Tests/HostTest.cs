@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -24,6 +25,11 @@ public abstract class HostTest
     protected static GameObject Make(string name, Transform parent = null, string tag = "Untagged") { return Scenes.Make(name, parent, tag); }
 
     protected static T Add<T>(GameObject go, Action<T> set = null) where T : Component { return Scenes.Add(go, set); }
+
+    protected static WheelCollider[] Wheels(GameObject car)
+    {
+        return Enumerable.Range(0, 4).Select(i => Add<WheelCollider>(Make("W" + i, car.transform))).ToArray();
+    }
 
     protected static void Steps(float seconds, float dt = 0.02f)
     {

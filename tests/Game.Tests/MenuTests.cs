@@ -12,11 +12,6 @@ public class MenuTests : HostTest
         void Turn() { turns++; }
     }
 
-    static WheelCollider[] Wheels(GameObject car)
-    {
-        return Enumerable.Range(0, 4).Select(i => Add<WheelCollider>(Make("W" + i, car.transform))).ToArray();
-    }
-
     static MenuHandler Menu(string open)
     {
         PlayerPrefs.SetString("MenuToOpenis", open);

@@ -198,11 +198,6 @@ public class WorldTests : HostTest
         Assert.Equal(spawned.Length, spawned.Select(g => g.transform.position.x).Distinct().Count());
     }
 
-    static WheelCollider[] Wheels(GameObject car)
-    {
-        return Enumerable.Range(0, 4).Select(i => Add<WheelCollider>(Make("W" + i, car.transform))).ToArray();
-    }
-
     [Fact]
     public void AiCarSeesTrafficBesideItPicksItsLaneAndDrives()
     {
