@@ -197,7 +197,7 @@ public class MenuTests : HostTest
         Click(1140, 660);
         Assert.Equal(1, Indexer.index);
         Assert.Equal("buildings", Application.loadedLevelName);
-        Assert.Single(GameObject.FindObjectOfType(typeof(Indexer)) is Indexer i ? new[] { i } : new Indexer[0]);
+        Assert.NotNull(Object.FindObjectOfType(typeof(Indexer)));
     }
 
     [Fact]
@@ -271,9 +271,10 @@ public class MenuTests : HostTest
         Assert.Equal(2, PlayerPrefs.GetInt("EngineBarFill"));
         Assert.Contains("Not Enough Coins", shop.PurchasingText.text);
         Assert.True(shop.PurchaseWindow.activeSelf && shop.BtnRewardedVedio.activeSelf);
+        shop.OnClick_BtnClose();
+        Assert.False(shop.PurchaseWindow.activeSelf);
         Assert.Contains("AppLovin showed an interstitial", Output(() => shop.OnClick_BtnRewardedVedio()));
         Assert.Equal(1699, PlayerPrefs.GetInt("TotalCoins"));
-        Assert.False(shop.PurchaseWindow.activeSelf);
         Host.Step();
         Assert.Equal("1699", shop.CoinsText.text);
         Assert.Contains("Chartboost showed an interstitial", Output(() => shop.OnClick_BtnBack()));

@@ -236,10 +236,15 @@ public class RaceTests : HostTest
     }
 
     [Fact]
-    public void GameOverNowStopsFollowAfterFiveSecondsAndTimeOneLater()
+    public void LeavingTheRoadStopsFollowAfterFiveSecondsAndTimeOneLater()
     {
         LoadRace();
-        GameObject.Find("Main Camera").SendMessage("GameOverNow");
+        GameObject offRoad = Make("OffRoad");
+        Add<GameOverOffRoad>(offRoad);
+        Host.Trigger(offRoad, new GameObject("Traffic").AddComponent<Collider>());
+        Assert.False(ScoreSystem.GameEnd);
+        Host.Trigger(offRoad, PlayerCollider());
+        Assert.True(ScoreSystem.GameEnd);
         Steps(4.9f);
         Assert.True(Camera.main.GetComponent<SmoothFollow>().enabled);
         Steps(0.2f);
