@@ -52,7 +52,6 @@ namespace UnityEngine
             Host.Register(this);
         }
 
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return active; } }
         public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
@@ -96,11 +95,10 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+        public string tag { get { return gameObject.tag; } }
 
         public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
         public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-        public Component GetComponent(string type) { return gameObject.GetComponent(type); }
         public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
         public void SendMessageUpwards(string methodName)
         {
