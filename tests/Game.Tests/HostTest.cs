@@ -31,6 +31,9 @@ public abstract class HostTest
         return Enumerable.Range(0, 4).Select(i => Add<WheelCollider>(Make("W" + i, car.transform))).ToArray();
     }
 
+    /// <summary>How many live, untagged copies of the named prefab there are.</summary>
+    protected static int Clones(string name) { return GameObject.FindGameObjectsWithTag("Untagged").Count(g => g.name == name + "(Clone)"); }
+
     protected static void Steps(float seconds, float dt = 0.02f)
     {
         for (int i = 0; i < Math.Round(seconds / dt); i++) Host.Step(dt);

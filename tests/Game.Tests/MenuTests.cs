@@ -316,7 +316,7 @@ public class MenuTests : HostTest
         Assert.Equal("0", painter.writeThis.text);
         Input.mouseButtons.Add(0);
         Steps(0.2f);
-        Assert.Equal(2, GameObject.FindGameObjectsWithTag("Untagged").Count(g => g.name == "Tree(Clone)"));
+        Assert.Equal(2, Clones("Tree"));
         Input.mouseButtons.Clear();
         Input.keysDown.Add("downarrow");
         Host.Step();

@@ -134,7 +134,7 @@ public class RaceTests : HostTest
         Assert.Equal(20f, Camera.main.GetComponent<SmoothFollow>().distance);
         Assert.True(Camera.main.GetComponent<MotionBlur>().enabled);
         Assert.True(car.muzzleFlash.enabled && car.muzzleFlash2.enabled);
-        Assert.Equal(2, GameObject.FindGameObjectsWithTag("Untagged").Count(g => g.name == "Slip(Clone)"));
+        Assert.Equal(2, Clones("Slip"));
         Input.touches = new[] { new Touch { phase = TouchPhase.Ended } };
         Host.Step();
         Assert.Equal(12.5f, Camera.main.GetComponent<SmoothFollow>().distance);

@@ -7,8 +7,6 @@ using Xunit;
 /// <summary>The race's HUD, pause, camera, road, spawners, other drivers, wheels and effects.</summary>
 public class WorldTests : HostTest
 {
-    static int Clones(string name) { return GameObject.FindGameObjectsWithTag("Untagged").Count(g => g.name == name + "(Clone)"); }
-
     [Fact]
     public void HudFollowsTheCarBlinksLowFuelAndTurnsOff()
     {
