@@ -109,11 +109,11 @@ public class PlayerCar_Script1 : MonoBehaviour
         FuelTankUpgrade();
         EngineTorqueUpgrade();
         // This runs after NOSup and replaces the 165 it set. Boost starts at 10 only when the
-        // saved Boost is 10, and at 0 otherwise.
+        // saved Boost is 10, and at 0 otherwise; the bought boost is used up by this race.
         if (PlayerPrefs.GetInt("Boost") == 10)
         {
             BoostValue = (float)10;
-            PlayerPrefs.GetInt("Boost", 0);
+            PlayerPrefs.SetInt("Boost", 0);
         }
         else
         {
@@ -391,10 +391,10 @@ public class PlayerCar_Script1 : MonoBehaviour
         {
             if (!(Health <= (float)0))
             {
-                // DamageToApply is static and not reset in Start, so level 0 reuses its current
-                // value. Levels outside 0–3 take no damage.
+                // Levels outside 0–3 take no damage.
                 if (PlayerPrefs.GetInt("ArmorBarFill") == 0)
                 {
+                    DamageToApply = (float)35;
                     Health -= DamageToApply;
                 }
                 else if (PlayerPrefs.GetInt("ArmorBarFill") == 1)

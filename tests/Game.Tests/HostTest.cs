@@ -18,7 +18,6 @@ public abstract class HostTest
         Host.Scene("buildings", Scenes.Race);
         ScoreSystem.GameEnd = false;
         GUIElements.DisableMe = false;
-        PlayerCar_Script1.DamageToApply = 35;
         Indexer.index = 0;
     }
 

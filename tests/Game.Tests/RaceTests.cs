@@ -96,6 +96,10 @@ public class RaceTests : HostTest
         Assert.Equal(boostUse, car.BoostUse);
         car.SendMessage("ApplyDamage");
         Assert.Equal(164 - damage, PlayerCar_Script1.Health);
+        // The garage's X wipes progress; the next race, at armour 0, takes 35 a hit again.
+        PlayerPrefs.DeleteAll();
+        LoadRace().SendMessage("ApplyDamage");
+        Assert.Equal(164 - 35, PlayerCar_Script1.Health);
     }
 
     [Fact]
@@ -104,6 +108,15 @@ public class RaceTests : HostTest
         PlayerPrefs.SetInt("Boost", 10);
         LoadRace();
         Assert.Equal(10f, PlayerCar_Script1.BoostValue);
+        Assert.Equal(0, PlayerPrefs.GetInt("Boost"));
+        // The bought boost is used up: a restart from the pause menu starts with none.
+        PauseMenu pause = null;
+        Host.Build(() => pause = Add<PauseMenu>(Make("Pause"), p => { p.MyAudioSource = Add<AudioSource>(Make("Sound")); p.Admanager = AdManagerObject(); }));
+        pause.OnClick_BtnRestart();
+        Host.Step();
+        Host.Step();
+        Assert.Equal("buildings", Application.loadedLevelName);
+        Assert.Equal(0f, PlayerCar_Script1.BoostValue);
     }
 
     [Fact]
