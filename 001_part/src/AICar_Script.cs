@@ -70,8 +70,10 @@ public class AICar_Script : MonoBehaviour {
 		}
 		randomValue = Random.Range ( 0 , 15 );
 
-		if (randomValue ==  6 ) 
+		// once is set while a lane change runs, so only one runs at a time.
+		if (randomValue ==  6 && !once) 
 		{
+			once = true;
 			StartCoroutine ( Changelane( ) );
 		}
 
@@ -92,6 +94,10 @@ public class AICar_Script : MonoBehaviour {
 				isOnLeft =false;
 			}
 		}
+		else
+		{
+			isOnLeft =false;
+		}
 		
 		if(Physics.Raycast(transform.position , rightt , out hit, RightRayRange ) )
 		{
@@ -104,6 +110,10 @@ public class AICar_Script : MonoBehaviour {
 			{
 				isOnRight = false;
 			}
+		}
+		else
+		{
+			isOnRight = false;
 		}
 		#endregion
 		
@@ -259,6 +269,7 @@ public class AICar_Script : MonoBehaviour {
 				transform.rotation = Quaternion.Euler(0,90,0);
 			}
 		}
+		once = false;
 	}
 
 

@@ -69,7 +69,7 @@ public class PauseMenu : MonoBehaviour {
 
 
 	public virtual void Update (  )  {
-		if (Input.GetKey (KeyCode.Escape)) {
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			MyAudioSource.PlayOneShot(MyClip);
 			OnClick_BtnPause (); 
 		}

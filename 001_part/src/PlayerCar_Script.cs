@@ -60,8 +60,8 @@ public class PlayerCar_Script : MonoBehaviour {
 		
 		rigidbody.drag = rigidbody.velocity.magnitude / 250;
 		EngineRPM = Mathf.Abs((FrontLeftWheel.rpm + FrontRightWheel.rpm) / 2.0f) * GearRatio[CurrentGear] * DifferentialRatio;
-		if(EngineRPM>5000)
-			EngineRPM = 5000;
+		if(EngineRPM>MaxEngineRPM)
+			EngineRPM = MaxEngineRPM;
 		
 		if(EngineRPM<0)
 			EngineRPM = 0;

@@ -67,8 +67,8 @@ public class PlayerCar_Script2 : MonoBehaviour
         {
             rigidbody.drag = rigidbody.velocity.magnitude / (float)250;
             NavigateTowardsWaypoint();
-            // This is negated along with the motor torque below, so forward drive reads as
-            // positive engine rpm.
+            // This is negated along with the motor torque below and in ShiftGears, so forward
+            // drive reads as positive engine rpm.
             EngineRPM = (BackLeftWheel.rpm + BackRightWheel.rpm) / (float)2 * GearRatio[CurrentGear] * DifferentialRatio * (float)-1;
             ShiftGears();
             audio.pitch = Mathf.Abs(EngineRPM / MaxEngineRPM) + 0.5f;
@@ -93,7 +93,7 @@ public class PlayerCar_Script2 : MonoBehaviour
             gear = CurrentGear;
             for (int i = 0; i < GearRatio.Length; i++)
             {
-                if (BackLeftWheel.rpm * GearRatio[i] * DifferentialRatio < MaxEngineRPM)
+                if (BackLeftWheel.rpm * GearRatio[i] * DifferentialRatio * (float)-1 < MaxEngineRPM)
                 {
                     gear = i;
                     break;
@@ -106,7 +106,7 @@ public class PlayerCar_Script2 : MonoBehaviour
             gear = CurrentGear;
             for (int j = GearRatio.Length - 1; j >= 0; j--)
             {
-                if (BackLeftWheel.rpm * GearRatio[j] * DifferentialRatio > MinEngineRPM)
+                if (BackLeftWheel.rpm * GearRatio[j] * DifferentialRatio * (float)-1 > MinEngineRPM)
                 {
                     gear = j;
                     break;

@@ -11,9 +11,11 @@ public class SmoothFollow : MonoBehaviour {
 	
 	
 	void  Start (){
-		// Needs an object tagged Player to exist, or .transform throws here.
-		target = GameObject.FindWithTag("Player").transform;
-		PlayerPrefs.SetString("Road", "Points");
+		// With no object tagged Player yet, Update finds one later.
+		GameObject player = GameObject.FindWithTag("Player");
+		if (player)
+			target = player.transform;
+		PlayerPrefs.SetString("Road", "Road_Start");
 	}
 	
 	/// <summary>
@@ -49,6 +51,10 @@ public class SmoothFollow : MonoBehaviour {
 	void Update()
 	{
 		if( target == null)
-			target = GameObject.FindWithTag("Player").transform;
+		{
+			GameObject player = GameObject.FindWithTag("Player");
+			if (player)
+				target = player.transform;
+		}
 	}
 }

@@ -31,7 +31,11 @@ public class RaceTests : HostTest
     public void CoinAndRoadPieceTakenInARunAreBanked()
     {
         PlayerCar_Script1 car = LoadRace();
+        // A follow camera that starts after the car keeps the road order the car set.
+        Host.Build(() => Add<SmoothFollow>(Make("Camera2")));
+        Host.Step();
         Host.Trigger(GameObject.Find("RoadEnd"), PlayerCollider());
+        Assert.NotNull(GameObject.Find("Road(Clone)(Clone)"));
         Assert.True(Host.StepUntil(() => GameObject.Find("Coin(Clone)") != null, 300));
         Host.Trigger(GameObject.Find("Coin(Clone)"), PlayerCollider());
         Host.Trigger(GameObject.Find("Coin(Clone)"), new GameObject("Traffic").AddComponent<Collider>());

@@ -40,12 +40,14 @@ public class WorldTests : HostTest
             pause.Admanager = AdManagerObject();
         });
         Host.Load("race2");
-        Input.keys.Add("escape");
+        Input.keys.Add("escape"); Input.keysDown.Add("escape");
         string output = Output(() => Host.Step());
         Assert.Equal(0f, Time.timeScale);
         Assert.False(pause.BtnPause.activeSelf);
         Assert.True(pause.PausePanel.activeSelf);
         Assert.Contains("AppLovin showed an interstitial", output);
+        // The key still held on the next frame pauses no second time.
+        Assert.DoesNotContain("Show Ads Here", Output(() => Host.Step()));
         Input.keys.Clear();
         pause.OnClick_BtnResume();
         Assert.Equal(1f, Time.timeScale);
@@ -196,21 +198,27 @@ public class WorldTests : HostTest
         Assert.Equal(spawned.Length, spawned.Select(g => g.transform.position.x).Distinct().Count());
     }
 
+    /// <summary>A traffic car in lane 1, its three gears set.</summary>
+    static AICar_Script AiCar()
+    {
+        GameObject car = Make("AI");
+        car.transform.position = new Vector3(0, 0, 2);
+        Add<Rigidbody>(car);
+        WheelCollider[] w = Wheels(car);
+        return Add<AICar_Script>(car, a =>
+        {
+            a.FrontLeftWheel = w[0]; a.FrontRightWheel = w[1]; a.BackLeftWheel = w[2]; a.BackRightWheel = w[3];
+            a.GearRatio = new[] { 3f, 2f, 1f }; a.inputTorque = 1;
+        });
+    }
+
     [Fact]
     public void AiCarSeesTrafficBesideItPicksItsLaneAndDrives()
     {
         AICar_Script ai = null;
         Host.Build(() =>
         {
-            GameObject car = Make("AI");
-            car.transform.position = new Vector3(0, 0, 2);
-            Add<Rigidbody>(car);
-            WheelCollider[] w = Wheels(car);
-            ai = Add<AICar_Script>(car, a =>
-            {
-                a.FrontLeftWheel = w[0]; a.FrontRightWheel = w[1]; a.BackLeftWheel = w[2]; a.BackRightWheel = w[3];
-                a.GearRatio = new[] { 3f, 2f, 1f }; a.inputTorque = 1;
-            });
+            ai = AiCar();
             Add<Collider>(Make("Truck", null, "TrafficCar")).transform.position = new Vector3(-3, 0, 2);
             Add<Collider>(Make("Wall", null, "Colliders")).transform.position = new Vector3(3, 0, 2);
         });
@@ -222,13 +230,25 @@ public class WorldTests : HostTest
         Assert.Equal(-600 / 3f * 3.1f, ai.FrontLeftWheel.motorTorque, 2);
         Assert.Equal(ai.FrontLeftWheel.motorTorque, ai.BackLeftWheel.motorTorque);
         GameObject.Find("Truck").tag = "Untagged";
+        GameObject.Find("Wall").transform.position = new Vector3(30, 0, 2);
         Host.Step();
-        Assert.False(ai.isOnLeft);
+        Assert.False(ai.isOnLeft || ai.isOnRight);
         ai.FrontLeftWheel.rpm = ai.FrontRightWheel.rpm = ai.BackLeftWheel.rpm = 400;
         Host.Step();
         Assert.Equal(1, ai.CurrentGear);
         Steps(3);
         Assert.NotEqual(0f, ai.transform.eulerAngles.y);
+    }
+
+    [Fact]
+    public void AiCarChangesOneLaneAtATime()
+    {
+        AICar_Script ai = null;
+        Host.Build(() => ai = AiCar());
+        Random.seed = 4;
+        Steps(1);
+        // A lane change from lane 1 turns the car 10 degrees a second for one frame, then waits 1 s.
+        Assert.Equal(0.2f, ai.transform.eulerAngles.y, 3);
     }
 
     [Fact]
@@ -259,6 +279,14 @@ public class WorldTests : HostTest
         Host.Step(); Host.Step(); Host.Step(); Host.Step();
         Assert.Equal(-1f, driver.inputSteer, 3);
         Assert.Equal(0f, driver.inputTorque);
+        // Forward drive turns the wheels backwards: 3720 rpm in gear 0 shifts up, 930 in gear 1 down.
+        driver.CurrentGear = 0;
+        driver.BackLeftWheel.rpm = driver.BackRightWheel.rpm = -400;
+        Host.Step();
+        Assert.Equal(1, driver.CurrentGear);
+        driver.BackLeftWheel.rpm = driver.BackRightWheel.rpm = -150;
+        Host.Step();
+        Assert.Equal(0, driver.CurrentGear);
         Input.keys.Add("escape");
         Assert.Contains("Application.Quit", Output(() => Host.Step()));
     }
@@ -272,7 +300,7 @@ public class WorldTests : HostTest
             GameObject car = Make("Tilt");
             Add<Rigidbody>(car); Add<AudioSource>(car);
             WheelCollider[] w = Wheels(car);
-            tilt = Add<PlayerCar_Script>(car, p => { p.FrontLeftWheel = w[0]; p.FrontRightWheel = w[1]; p.BackLeftWheel = w[2]; p.BackRightWheel = w[3]; p.GearRatio = new[] { 2f }; });
+            tilt = Add<PlayerCar_Script>(car, p => { p.FrontLeftWheel = w[0]; p.FrontRightWheel = w[1]; p.BackLeftWheel = w[2]; p.BackRightWheel = w[3]; p.GearRatio = new[] { 2f, 1f }; });
             GameObject other = Make("Menu");
             Add<Rigidbody>(other);
             WheelCollider[] m = Wheels(other);
@@ -284,6 +312,10 @@ public class WorldTests : HostTest
         Assert.Equal(new Vector3(0, -0.2f, 0.5f), tilt.rigidbody.centerOfMass);
         Assert.Equal(-600 * 2 * 3.21f * 100, tilt.BackLeftWheel.motorTorque, 0);
         Assert.Equal(-600 / 2f * 3.1f, menuCar.BackRightWheel.motorTorque, 2);
+        // 1200 rpm gives 7704 engine rpm in gear 0, held at MaxEngineRPM: it shifts up.
+        tilt.FrontLeftWheel.rpm = tilt.FrontRightWheel.rpm = tilt.BackLeftWheel.rpm = tilt.BackRightWheel.rpm = 1200;
+        Host.Step();
+        Assert.Equal(1, tilt.CurrentGear);
         Input.keys.Add("escape");
         Input.acceleration = Vector3.zero;
         Assert.Contains("Application.Quit", Output(() => Host.Step()));
