@@ -190,6 +190,8 @@ public class AdMobManager : MonoBehaviour
     public void HandleInterstitialClosed (object sender, EventArgs args)
     {
         MonoBehaviour.print ("HandleInterstitialClosed event received");
+        // A shown interstitial is used up: load the next one for the next ShowInterstitial.
+        interstitial.LoadAd (new AdRequest.Builder ().Build ());
     }
 
     public void HandleInterstitialLeftApplication (object sender, EventArgs args)

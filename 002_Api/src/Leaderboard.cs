@@ -44,11 +44,17 @@ public class Leaderboard : MonoBehaviour
     public void ShowUI ()
     {
         Social.ShowLeaderboardUI ();
-        m_Leaderboard.LoadScores (result => DidLoadLeaderboard (result));
+        if (m_Leaderboard != null)
+            m_Leaderboard.LoadScores (result => DidLoadLeaderboard (result));
     }
 
     public void PostScore (int score)
     {
+        // Until authentication has made the leaderboard there is nothing to report to.
+        if (m_Leaderboard == null) {
+            Debug.Log ("Failed to report score");
+            return;
+        }
         Debug.Log ("Reporting score " + score + " on leaderboard " + m_Leaderboard.id);
         Social.ReportScore (score, m_Leaderboard.id, success =>
             {

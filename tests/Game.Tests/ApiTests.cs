@@ -126,10 +126,12 @@ public class ApiTests : HostTest
     public void AdMobManagerLoadsABottomBannerAndAnInterstitialWithHandlers()
     {
         AdMobManager admob = null;
-        string output = Output(() => { admob = AdMob(); Host.Step(); admob.ShowBanner(); admob.ShowInterstitial(); admob.ShowInterstitial(); admob.StopBannerAds(); });
+        string output = Output(() => { admob = AdMob(); Host.Step(); admob.ShowBanner(); admob.ShowInterstitial(); Host.Step(); admob.ShowInterstitial(); admob.StopBannerAds(); });
         foreach (string line in new[] { "HandleAdLoaded event received.", "HandleInterstitialLoaded event received.", "AdMob banner shown at Bottom",
-            "AdMob showed an interstitial", "HandleInterstitialOpened event received", "HandleInterstitialClosed event received", "Interstitial is not loaded yet.", "AdMob banner hidden" })
+            "HandleInterstitialOpened event received", "HandleInterstitialClosed event received", "AdMob banner hidden" })
             Assert.Contains(line, output);
+        // A closed interstitial is followed by the next one.
+        Assert.Equal(2, output.Split("AdMob showed an interstitial").Length - 1);
     }
 
     [Theory]
@@ -205,12 +207,15 @@ public class ApiTests : HostTest
         string output = Output(() =>
         {
             Host.Build(() => board = Add<Leaderboard>(Make("Leaderboard")));
+            // Before Start authenticates there is no board yet: the score is not reported.
+            board.PostScore(7);
+            board.ShowUI();
             Host.Step();
             board.PostScore(42);
             board.ShowUI();
         });
         foreach (string line in new[] { "Authenticated, checking scores...", "Received 0 scores", "Reporting score 42 on leaderboard Leaderboard01",
-            "Reported score successfully", "Leaderboard UI shown", "Received 1 scores", "score 42" })
+            "Reported score successfully", "Failed to report score", "Leaderboard UI shown", "Received 1 scores", "score 42" })
             Assert.Contains(line, output);
     }
 
