@@ -22,7 +22,7 @@ public class PlayerCar_Script1 : MonoBehaviour
     public float FuelUse;
 
     [NonSerialized]
-    public static float Sheild = (float)164;
+    public static float Sheild = 164f;
 
     [NonSerialized]
     public static bool SheildEnabled;
@@ -30,10 +30,10 @@ public class PlayerCar_Script1 : MonoBehaviour
     public Renderer SheildLayer;
 
     [NonSerialized]
-    public static float Health = (float)164;
+    public static float Health = 164f;
 
     [NonSerialized]
-    public static float DamageToApply = (float)35;
+    public static float DamageToApply = 35f;
 
     public Renderer muzzleFlash;
 
@@ -102,9 +102,9 @@ public class PlayerCar_Script1 : MonoBehaviour
         // shield.
         PlayerPrefs.SetString("Road", "Road_Start");
         SheildEnabled = false;
-        FuelValue = (float)165;
-        Health = (float)164;
-        Sheild = (float)0;
+        FuelValue = 165f;
+        Health = 164f;
+        Sheild = 0f;
         NOSup();
         FuelTankUpgrade();
         EngineTorqueUpgrade();
@@ -112,12 +112,12 @@ public class PlayerCar_Script1 : MonoBehaviour
         // saved Boost is 10, and at 0 otherwise; the bought boost is used up by this race.
         if (PlayerPrefs.GetInt("Boost") == 10)
         {
-            BoostValue = (float)10;
+            BoostValue = 10f;
             PlayerPrefs.SetInt("Boost", 0);
         }
         else
         {
-            BoostValue = (float)0;
+            BoostValue = 0f;
         }
         // centerOfMass returns a copy, so each axis change is written back whole. Lowering it to
         // -0.5 and moving it forward makes the car harder to roll.
@@ -141,19 +141,19 @@ public class PlayerCar_Script1 : MonoBehaviour
             // Below 20 fuel the engine is held at 100 torque, and above 20 it gets the upgraded
             // value. At exactly 20 it keeps what it had. Starting at 165 and burning 4 per second,
             // fuel drops under 10 after about 39 seconds.
-            if (!(FuelValue >= (float)20))
+            if (!(FuelValue >= 20f))
             {
-                EngineTorque = (float)100;
+                EngineTorque = 100f;
             }
-            if (!(FuelValue <= (float)20))
+            if (!(FuelValue <= 20f))
             {
                 EngineTorque = EngineUpGraderNumber;
             }
             // Under 10 fuel the car loses drive. IsGameOverHere makes sure the game-over message
             // goes out only once.
-            if (!(FuelValue >= (float)10))
+            if (!(FuelValue >= 10f))
             {
-                EngineTorque = (float)0;
+                EngineTorque = 0f;
                 if (!IsGameOverHere)
                 {
                     IsGameOverHere = true;
@@ -167,8 +167,8 @@ public class PlayerCar_Script1 : MonoBehaviour
             if (SheildEnabled)
             {
                 // The shield drains 7 per second, so a full 164 lasts about 23 seconds.
-                Sheild -= (float)7 * Time.deltaTime;
-                if (!(Sheild > (float)0))
+                Sheild -= 7f * Time.deltaTime;
+                if (!(Sheild > 0f))
                 {
                     SheildEnabled = false;
                     Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(" SheildBar = ", Sheild), " --- SheildEnabled = "), SheildEnabled));
@@ -181,10 +181,10 @@ public class PlayerCar_Script1 : MonoBehaviour
             }
         }
         // Drag grows with speed: 50 m/s gives 0.2.
-        rigidbody.drag = rigidbody.velocity.magnitude / (float)250;
+        rigidbody.drag = rigidbody.velocity.magnitude / 250f;
         // Engine speed is worked back from the rear wheels' mean rpm. GearRatio needs an entry at
         // CurrentGear, so with the default gear 1 it must hold at least two ratios.
-        EngineRPM = (BackLeftWheel.rpm + BackRightWheel.rpm) / (float)2 * GearRatio[CurrentGear] * DifferentialRatio;
+        EngineRPM = (BackLeftWheel.rpm + BackRightWheel.rpm) / 2f * GearRatio[CurrentGear] * DifferentialRatio;
         ShiftGears();
         // Pitch runs from 0.5 at a standstill to 1.5 at MaxEngineRPM and is capped at 1.5 when the
         // engine overspeeds.
@@ -193,11 +193,11 @@ public class PlayerCar_Script1 : MonoBehaviour
         {
             audio.pitch = 1.5f;
         }
-        if (!(BoostValue <= (float)0))
+        if (!(BoostValue <= 0f))
         {
             isBoost = true;
         }
-        else if (!(BoostValue > (float)0))
+        else if (!(BoostValue > 0f))
         {
             isBoost = false;
         }
@@ -221,20 +221,20 @@ public class PlayerCar_Script1 : MonoBehaviour
                     if (touch.phase != TouchPhase.Canceled)
                     {
                         BoostValue -= BoostUse * Time.deltaTime;
-                        Camera.main.GetComponent<SmoothFollow>().distance = (float)20;
+                        Camera.main.GetComponent<SmoothFollow>().distance = 20f;
                         Camera.main.GetComponent<MotionBlur>().enabled = true;
                         muzzleFlash.enabled = true;
                         // A random roll around the flash axis makes the flame differ every frame.
-                        muzzleFlash.transform.localRotation = Quaternion.AngleAxis((float)360 * UnityEngine.Random.value, Vector3.forward);
+                        muzzleFlash.transform.localRotation = Quaternion.AngleAxis(360f * UnityEngine.Random.value, Vector3.forward);
                         UnityEngine.Object.Instantiate(SlipPrefab, muzzleFlash.transform.position, muzzleFlash.transform.rotation);
                         muzzleFlash2.enabled = true;
-                        muzzleFlash2.transform.localRotation = Quaternion.AngleAxis((float)360 * UnityEngine.Random.value, Vector3.forward);
+                        muzzleFlash2.transform.localRotation = Quaternion.AngleAxis(360f * UnityEngine.Random.value, Vector3.forward);
                         UnityEngine.Object.Instantiate(SlipPrefab, muzzleFlash2.transform.position, muzzleFlash2.transform.rotation);
-                        BackLeftWheel.motorTorque = BackLeftWheel.motorTorque + (float)1;
-                        BackRightWheel.motorTorque = BackRightWheel.motorTorque + (float)1;
-                        if (!(BoostValue >= (float)0))
+                        BackLeftWheel.motorTorque = BackLeftWheel.motorTorque + 1f;
+                        BackRightWheel.motorTorque = BackRightWheel.motorTorque + 1f;
+                        if (!(BoostValue >= 0f))
                         {
-                            BoostValue = (float)0;
+                            BoostValue = 0f;
                             isBoost = false;
                             Camera.main.GetComponent<SmoothFollow>().distance = 12.5f;
                         }
@@ -250,13 +250,13 @@ public class PlayerCar_Script1 : MonoBehaviour
                 Camera.main.GetComponent<SmoothFollow>().distance = 12.5f;
                 muzzleFlash.enabled = false;
                 muzzleFlash2.enabled = false;
-                BackLeftWheel.motorTorque = (float)0;
-                BackRightWheel.motorTorque = (float)0;
+                BackLeftWheel.motorTorque = 0f;
+                BackRightWheel.motorTorque = 0f;
             }
         }
         // Sideways tilt near ±1 gives about ±15 degrees of steer with Turning at 15.
-        FrontLeftWheel.steerAngle = (float)Turning * Input.acceleration.x;
-        FrontRightWheel.steerAngle = (float)Turning * Input.acceleration.x;
+        FrontLeftWheel.steerAngle = Turning * Input.acceleration.x;
+        FrontRightWheel.steerAngle = Turning * Input.acceleration.x;
     }
 
     public virtual void ShiftGears()
@@ -301,19 +301,19 @@ public class PlayerCar_Script1 : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("EngineBarFill") == 0)
         {
-            EngineUpGraderNumber = (float)400;
+            EngineUpGraderNumber = 400f;
         }
         else if (PlayerPrefs.GetInt("EngineBarFill") == 1)
         {
-            EngineUpGraderNumber = (float)500;
+            EngineUpGraderNumber = 500f;
         }
         else if (PlayerPrefs.GetInt("EngineBarFill") == 2)
         {
-            EngineUpGraderNumber = (float)600;
+            EngineUpGraderNumber = 600f;
         }
         else if (PlayerPrefs.GetInt("EngineBarFill") == 3)
         {
-            EngineUpGraderNumber = (float)700;
+            EngineUpGraderNumber = 700f;
         }
         Debug.Log(RuntimeServices.op_Addition("EngineTorque --- ", EngineTorque));
     }
@@ -326,19 +326,19 @@ public class PlayerCar_Script1 : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("FuelTankBarFill") == 0)
         {
-            FuelUse = (float)4;
+            FuelUse = 4f;
         }
         else if (PlayerPrefs.GetInt("FuelTankBarFill") == 1)
         {
-            FuelUse = (float)3;
+            FuelUse = 3f;
         }
         else if (PlayerPrefs.GetInt("FuelTankBarFill") == 2)
         {
-            FuelUse = (float)2;
+            FuelUse = 2f;
         }
         else if (PlayerPrefs.GetInt("FuelTankBarFill") == 3)
         {
-            FuelUse = (float)1;
+            FuelUse = 1f;
         }
         Debug.Log(RuntimeServices.op_Addition("FuelUse --- ", FuelUse));
     }
@@ -350,22 +350,22 @@ public class PlayerCar_Script1 : MonoBehaviour
     public virtual void NOSup()
     {
         MyAudioSource.PlayOneShot(BoostUpClip);
-        BoostValue = (float)165;
+        BoostValue = 165f;
         if (PlayerPrefs.GetInt("N2OTankBarFill") == 0)
         {
-            BoostUse = (float)12;
+            BoostUse = 12f;
         }
         else if (PlayerPrefs.GetInt("N2OTankBarFill") == 1)
         {
-            BoostUse = (float)10;
+            BoostUse = 10f;
         }
         else if (PlayerPrefs.GetInt("N2OTankBarFill") == 2)
         {
-            BoostUse = (float)8;
+            BoostUse = 8f;
         }
         else if (PlayerPrefs.GetInt("N2OTankBarFill") == 3)
         {
-            BoostUse = (float)6;
+            BoostUse = 6f;
         }
         Debug.Log(RuntimeServices.op_Addition("BBBBBoostUse --- ", BoostUse));
     }
@@ -376,7 +376,7 @@ public class PlayerCar_Script1 : MonoBehaviour
         SheildEnabled = true;
         ((AnimateTexture)SheildLayer.gameObject.GetComponent(typeof(AnimateTexture))).enabled = true;
         SheildLayer.enabled = true;
-        Sheild = (float)164;
+        Sheild = 164f;
         Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("SheildEnabled = ", SheildEnabled), " --- SheildBar = "), Sheild));
     }
 
@@ -389,38 +389,38 @@ public class PlayerCar_Script1 : MonoBehaviour
     {
         if (!SheildEnabled)
         {
-            if (!(Health <= (float)0))
+            if (!(Health <= 0f))
             {
                 // Levels outside 0–3 take no damage.
                 if (PlayerPrefs.GetInt("ArmorBarFill") == 0)
                 {
-                    DamageToApply = (float)35;
+                    DamageToApply = 35f;
                     Health -= DamageToApply;
                 }
                 else if (PlayerPrefs.GetInt("ArmorBarFill") == 1)
                 {
-                    DamageToApply = (float)30;
+                    DamageToApply = 30f;
                     Health -= DamageToApply;
                 }
                 else if (PlayerPrefs.GetInt("ArmorBarFill") == 2)
                 {
-                    DamageToApply = (float)25;
+                    DamageToApply = 25f;
                     Health -= DamageToApply;
                 }
                 else if (PlayerPrefs.GetInt("ArmorBarFill") == 3)
                 {
-                    DamageToApply = (float)20;
+                    DamageToApply = 20f;
                     Health -= DamageToApply;
                 }
                 Debug.Log(RuntimeServices.op_Addition(" DamageToApply ", DamageToApply));
             }
             else
             {
-                Health = (float)0;
+                Health = 0f;
                 if (!IsGameOverHere)
                 {
                     IsGameOverHere = true;
-                    Health = (float)0;
+                    Health = 0f;
                     ScoreSystem.GameEnd = true;
                     Debug.Log("HEalth Zero So No Damage Apply ");
                     PlayerPrefs.SetString("GameOverByHealth", "YES");

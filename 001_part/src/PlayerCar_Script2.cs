@@ -65,11 +65,11 @@ public class PlayerCar_Script2 : MonoBehaviour
         }
         else
         {
-            rigidbody.drag = rigidbody.velocity.magnitude / (float)250;
+            rigidbody.drag = rigidbody.velocity.magnitude / 250f;
             NavigateTowardsWaypoint();
             // This is negated along with the motor torque below and in ShiftGears, so forward
             // drive reads as positive engine rpm.
-            EngineRPM = (BackLeftWheel.rpm + BackRightWheel.rpm) / (float)2 * GearRatio[CurrentGear] * DifferentialRatio * (float)-1;
+            EngineRPM = (BackLeftWheel.rpm + BackRightWheel.rpm) / 2f * GearRatio[CurrentGear] * DifferentialRatio * -1f;
             ShiftGears();
             audio.pitch = Mathf.Abs(EngineRPM / MaxEngineRPM) + 0.5f;
             if (!(audio.pitch <= 1.5f))
@@ -80,8 +80,8 @@ public class PlayerCar_Script2 : MonoBehaviour
             BackRightWheel.motorTorque = -EngineTorque / GearRatio[CurrentGear] * DifferentialRatio * inputTorque;
             Screen.sleepTimeout = -1;
             // inputSteer stays within -1..1, giving up to 35 degrees of lock.
-            FrontLeftWheel.steerAngle = (float)35 * inputSteer;
-            FrontRightWheel.steerAngle = (float)35 * inputSteer;
+            FrontLeftWheel.steerAngle = 35f * inputSteer;
+            FrontRightWheel.steerAngle = 35f * inputSteer;
         }
     }
 
@@ -93,7 +93,7 @@ public class PlayerCar_Script2 : MonoBehaviour
             gear = CurrentGear;
             for (int i = 0; i < GearRatio.Length; i++)
             {
-                if (BackLeftWheel.rpm * GearRatio[i] * DifferentialRatio * (float)-1 < MaxEngineRPM)
+                if (BackLeftWheel.rpm * GearRatio[i] * DifferentialRatio * -1f < MaxEngineRPM)
                 {
                     gear = i;
                     break;
@@ -106,7 +106,7 @@ public class PlayerCar_Script2 : MonoBehaviour
             gear = CurrentGear;
             for (int j = GearRatio.Length - 1; j >= 0; j--)
             {
-                if (BackLeftWheel.rpm * GearRatio[j] * DifferentialRatio * (float)-1 > MinEngineRPM)
+                if (BackLeftWheel.rpm * GearRatio[j] * DifferentialRatio * -1f > MinEngineRPM)
                 {
                     gear = j;
                     break;
@@ -118,7 +118,7 @@ public class PlayerCar_Script2 : MonoBehaviour
 
     public virtual void Torque()
     {
-        EngineTorque = (float)600;
+        EngineTorque = 600f;
     }
 
     /// <summary>
@@ -157,11 +157,11 @@ public class PlayerCar_Script2 : MonoBehaviour
         }
         else
         {
-            inputTorque = (float)0;
+            inputTorque = 0f;
         }
         // Within 30 units the next waypoint becomes the target, wrapping to the first after the
         // last.
-        if (!(vector.magnitude >= (float)30))
+        if (!(vector.magnitude >= 30f))
         {
             currentWaypoint++;
             if (currentWaypoint >= waypoints.Length)

@@ -24,9 +24,9 @@ public class WheelAlignment_Script : MonoBehaviour
         {
             transform.position = vector - CorrespondingCollider.transform.up * CorrespondingCollider.suspensionDistance;
         }
-        transform.rotation = CorrespondingCollider.transform.rotation * Quaternion.Euler(RotationValue, CorrespondingCollider.steerAngle, (float)0);
+        transform.rotation = CorrespondingCollider.transform.rotation * Quaternion.Euler(RotationValue, CorrespondingCollider.steerAngle, 0f);
         // rpm times 6 is degrees per second (360/60), so 100 rpm spins 600 degrees per second.
-        RotationValue += CorrespondingCollider.rpm * (float)6 * Time.deltaTime;
+        RotationValue += CorrespondingCollider.rpm * 6f * Time.deltaTime;
         WheelHit wheelHit = default(WheelHit);
         CorrespondingCollider.GetGroundHit(out wheelHit);
         // The GetGroundHit result is unchecked, but in the air the hit stays zeroed, so no slip

@@ -20,8 +20,8 @@ public class WheelAntiRoll_Script : MonoBehaviour
         WheelHit wheelHit = default(WheelHit);
         // Travel 0 is full compression and 1 is full extension. A wheel off the ground counts as
         // extended but gets no force.
-        float travelL = (float)1;
-        float travelR = (float)1;
+        float travelL = 1f;
+        float travelR = 1f;
         bool groundHit = WheelL.GetGroundHit(out wheelHit);
         if (groundHit)
         {
