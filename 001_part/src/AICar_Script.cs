@@ -35,14 +35,12 @@ public class AICar_Script : MonoBehaviour {
 	public virtual void Start (  )  {
 		
 		
-		float yvalue = -0.45f;
 		Vector3 CentreOfMass = rigidbody.centerOfMass;
-		CentreOfMass.y = yvalue;
+		CentreOfMass.y = -0.45f;
 		rigidbody.centerOfMass = CentreOfMass;
 		
-		float xvalue = -0.25f;
 		CentreOfMass = rigidbody.centerOfMass;
-		CentreOfMass.z = xvalue;
+		CentreOfMass.z = -0.25f;
 		rigidbody.centerOfMass = CentreOfMass;
 	}
 	
@@ -79,7 +77,6 @@ public class AICar_Script : MonoBehaviour {
 
 		Vector3 left = transform.TransformDirection (Vector3.left) * LeftRayRange;
 		Vector3 rightt = transform.TransformDirection (Vector3.right) * RightRayRange;
-		Vector3 backk = transform.TransformDirection (Vector3.back) * RightRayRange;
 		RaycastHit hit = new RaycastHit();
 		
 		if(Physics.Raycast(transform.position , left , out hit, LeftRayRange ) )

@@ -130,10 +130,9 @@ public class PlayerCar_Script2 : MonoBehaviour
         Transform[] componentsInChildren = waypointContainer.GetComponentsInChildren<Transform>();
         waypoints = waypointContainer.GetComponentsInChildren<Transform>();
         int count = 0;
-        Transform[] array = componentsInChildren;
-        for (int i = 0; i < array.Length; i++)
+        for (int i = 0; i < componentsInChildren.Length; i++)
         {
-            Transform child = array[i];
+            Transform child = componentsInChildren[i];
             if (child != waypointContainer.transform)
             {
                 waypoints[count] = child;

@@ -17,48 +17,40 @@ public class WheelSuspension_Script : MonoBehaviour {
 		//Радиус
 		FrontLeftWheel.suspensionDistance = springLength;
 		//Дистанция отскока
-		var springForce = springForceFront;
 		//Крутость затпружинки
 		var suspensionSpring = FrontLeftWheel.suspensionSpring;
 		// suspensionSpring is a struct copy, so each change must be assigned back to the wheel or
 		// it is lost.
-		suspensionSpring.spring = springForce;
+		suspensionSpring.spring = springForceFront;
 		FrontLeftWheel.suspensionSpring = suspensionSpring;
-		var damping = damperForce;
 		//Насколько пруживающх прожимать назад.
 		suspensionSpring = FrontLeftWheel.suspensionSpring;
-		suspensionSpring.damper = damping;
+		suspensionSpring.damper = damperForce;
 		FrontLeftWheel.suspensionSpring = suspensionSpring;
 		FrontRightWheel.radius = wheelRadius;
 		FrontRightWheel.suspensionDistance = springLength;
-		springForce = springForceFront;
 		suspensionSpring = FrontRightWheel.suspensionSpring;
-		suspensionSpring.spring = springForce;
+		suspensionSpring.spring = springForceFront;
 		FrontRightWheel.suspensionSpring = suspensionSpring;
-		damping = damperForce;
 		suspensionSpring = FrontRightWheel.suspensionSpring;
-		suspensionSpring.damper = damping;
+		suspensionSpring.damper = damperForce;
 		FrontRightWheel.suspensionSpring = suspensionSpring;
 		BackLeftWheel.radius = wheelRadius;
 		BackLeftWheel.suspensionDistance = springLength;
 		// From here on the rear wheels use the rear spring value.
-		springForce = springForceRear;
 		suspensionSpring = BackLeftWheel.suspensionSpring;
-		suspensionSpring.spring = springForce;
+		suspensionSpring.spring = springForceRear;
 		BackLeftWheel.suspensionSpring = suspensionSpring;
-		damping = damperForce;
 		suspensionSpring = BackLeftWheel.suspensionSpring;
-		suspensionSpring.damper = damping;
+		suspensionSpring.damper = damperForce;
 		BackLeftWheel.suspensionSpring = suspensionSpring;
 		BackRightWheel.radius = wheelRadius;
 		BackRightWheel.suspensionDistance = springLength;
-		springForce = springForceRear;
 		suspensionSpring = BackRightWheel.suspensionSpring;
-		suspensionSpring.spring = springForce;
+		suspensionSpring.spring = springForceRear;
 		BackRightWheel.suspensionSpring = suspensionSpring;
-		damping = damperForce;
 		suspensionSpring = BackRightWheel.suspensionSpring;
-		suspensionSpring.damper = damping;
+		suspensionSpring.damper = damperForce;
 		BackRightWheel.suspensionSpring = suspensionSpring;
 	}
 }
