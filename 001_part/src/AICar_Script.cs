@@ -76,7 +76,7 @@ public class AICar_Script : MonoBehaviour {
 		}
 
 		Vector3 left = transform.TransformDirection (Vector3.left) * LeftRayRange;
-		Vector3 rightt = transform.TransformDirection (Vector3.right) * RightRayRange;
+		Vector3 right = transform.TransformDirection (Vector3.right) * RightRayRange;
 		RaycastHit hit = new RaycastHit();
 		
 		if(Physics.Raycast(transform.position , left , out hit, LeftRayRange ) )
@@ -96,7 +96,7 @@ public class AICar_Script : MonoBehaviour {
 			isOnLeft =false;
 		}
 		
-		if(Physics.Raycast(transform.position , rightt , out hit, RightRayRange ) )
+		if(Physics.Raycast(transform.position , right , out hit, RightRayRange ) )
 		{
 			if(hit.collider.gameObject.tag == "TrafficCar" || hit.collider.gameObject.tag == "Colliders" )
 			{
@@ -134,31 +134,31 @@ public class AICar_Script : MonoBehaviour {
 	
 	
 	public virtual void ShiftGears (  )  {
-		int oldGear;
+		int gear;
 		if (EngineRPM >= MaxEngineRPM) {
-			oldGear = CurrentGear;
+			gear = CurrentGear;
 			
 			for (int i = 0; i < GearRatio.Length; i++) {
 				if (BackLeftWheel.rpm * GearRatio[i] * DifferentialRatio < MaxEngineRPM) {
-					oldGear = i;
+					gear = i;
 					break;
 				}
 			}
 			
-			CurrentGear = oldGear;
+			CurrentGear = gear;
 		}
 		
 		if (EngineRPM <= MinEngineRPM) {
-			oldGear = CurrentGear;
+			gear = CurrentGear;
 			
 			for (int i = GearRatio.Length - 1; i >= 0; i--) {
 				if (BackLeftWheel.rpm * GearRatio[i] * DifferentialRatio > MinEngineRPM) {
-					oldGear = i;
+					gear = i;
 					break;
 				}
 			}
 			
-			CurrentGear = oldGear;
+			CurrentGear = gear;
 		}
 	}
 	

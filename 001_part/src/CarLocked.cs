@@ -74,8 +74,8 @@ public class CarLocked : MonoBehaviour {
                 PlayerPrefs.SetString(CarName, "Unlocked");
 
                 // The price is deducted and saved; 800 coins for a 500-coin car leaves 300.
-                int unlock = PlayerPrefs.GetInt("TotalCoins") - CarPrice;
-                PlayerPrefs.SetInt("TotalCoins", unlock);
+                int coinsLeft = PlayerPrefs.GetInt("TotalCoins") - CarPrice;
+                PlayerPrefs.SetInt("TotalCoins", coinsLeft);
                 locked = false;
             }
 

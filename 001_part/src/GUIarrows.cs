@@ -63,9 +63,9 @@ public class GUIarrows : MonoBehaviour
 		if(GUI.Button(new Rect(native_width - 150 ,  native_height - 300,150,110), NOSButton, guiSkin) && PlayerPrefs.GetInt("Boost") == 0 && PlayerPrefs.GetInt("TotalCoins") >= NOSBuyAmount) 
 		{
 
-			int NonTotalcoins= PlayerPrefs.GetInt("TotalCoins") - NOSBuyAmount;
+			int coinsLeft= PlayerPrefs.GetInt("TotalCoins") - NOSBuyAmount;
 			PlayerCar_Script1.BoostValue = 10;
-			PlayerPrefs.SetInt("TotalCoins",NonTotalcoins);
+			PlayerPrefs.SetInt("TotalCoins",coinsLeft);
 			PlayerPrefs.SetInt("Boost",10);
 
 		}

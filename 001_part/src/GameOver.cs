@@ -16,8 +16,8 @@ public class GameOver : MonoBehaviour
 	public Texture2D ExitButton;
 	public Texture2D background;
 	//cache the customized buttons UI
-	private Rect r1 = new Rect(537 , 615 , 189 , 50);
-	private Rect r2 = new Rect(537 , 698 , 189 , 50);
+	private Rect playAgainRect = new Rect(537 , 615 , 189 , 50);
+	private Rect exitRect = new Rect(537 , 698 , 189 , 50);
 
 	public GUIStyle guiSkin;
 	//Style about the default font of the game
@@ -91,14 +91,14 @@ Debug.LogError("GameOer Reason Health Zero");
 			GUI.matrix = Matrix4x4.TRS(new Vector3(0,0,0) , Quaternion.identity, new Vector3(rx , ry , 1));  
 		
 			GUI.DrawTexture (new Rect (0,0,native_width,native_height), background, ScaleMode.ScaleToFit, true,0 );
-			if(GUI.Button(r1, PlayAgainButton, guiSkin)) 
+			if(GUI.Button(playAgainRect, PlayAgainButton, guiSkin)) 
 			{
 		PlayerPrefs.SetString("MenuToOpenis","Garage");
             Time.timeScale =1;
             Application.LoadLevel(0);
 			} 
 
-       	if(GUI.Button(r2, ExitButton, guiSkin)) 
+       	if(GUI.Button(exitRect, ExitButton, guiSkin)) 
 			{
             PlayerPrefs.SetString("MenuToOpenis","MainMenu");
        		Time.timeScale =1;

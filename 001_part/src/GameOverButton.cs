@@ -21,11 +21,11 @@ public class GameOverButton : MonoBehaviour
 	{
 		if (Input.touchCount == 1)
 		{
-			Touch oxe = Input.touches[0];
+			Touch touch = Input.touches[0];
 			
-			if (oxe.phase == TouchPhase.Began)
+			if (touch.phase == TouchPhase.Began)
 			{
-				if(this.guiTexture.HitTest(oxe.position))
+				if(this.guiTexture.HitTest(touch.position))
 				{
 				Time.timeScale =1;
 				Application.LoadLevel(Level);

@@ -30,14 +30,14 @@ public class MenuTraffic : MonoBehaviour
     public virtual void Start()
     {
         float lowCoG = -0.45F;
-        Vector3 createVector_ = rigidbody.centerOfMass;
-        createVector_.y = lowCoG;
-        rigidbody.centerOfMass = createVector_;
+        Vector3 centerOfMass = rigidbody.centerOfMass;
+        centerOfMass.y = lowCoG;
+        rigidbody.centerOfMass = centerOfMass;
 
         float backCoG = 0;
-        Vector3 createVector__ = rigidbody.centerOfMass;
-        createVector__.z = backCoG;
-        rigidbody.centerOfMass = createVector__;
+        centerOfMass = rigidbody.centerOfMass;
+        centerOfMass.z = backCoG;
+        rigidbody.centerOfMass = centerOfMass;
     }
 
     public virtual void Update()

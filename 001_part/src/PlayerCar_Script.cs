@@ -89,31 +89,31 @@ public class PlayerCar_Script : MonoBehaviour {
 
 
 	public virtual void ShiftGears (  )  {
-		int oldGear;
+		int gear;
 		if (EngineRPM >= MaxEngineRPM) {
-			oldGear = CurrentGear;
+			gear = CurrentGear;
 			
 			for (int i = 0; i < GearRatio.Length; i++) {
 				if (  Mathf.Abs((BackLeftWheel.rpm + BackRightWheel.rpm) / 2.0f) * GearRatio[i] * DifferentialRatio < MaxEngineRPM) {
-					oldGear = i;
+					gear = i;
 					break;
 				}
 			}
 			
-			CurrentGear = oldGear;
+			CurrentGear = gear;
 		}
 		
 		if (EngineRPM <= MinEngineRPM) {
-			oldGear = CurrentGear;
+			gear = CurrentGear;
 			
 			for (int i = GearRatio.Length - 1; i >= 0; i--) {
 				if (Mathf.Abs((BackLeftWheel.rpm + BackRightWheel.rpm) / 2.0f) * GearRatio[i] * DifferentialRatio > MinEngineRPM) {
-					oldGear = i;
+					gear = i;
 					break;
 				}
 			}
 			
-			CurrentGear = oldGear;
+			CurrentGear = gear;
 		}
 	}
 

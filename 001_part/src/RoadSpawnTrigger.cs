@@ -43,8 +43,8 @@ public class RoadSpawnTrigger : MonoBehaviour {
 	
 	
 	public virtual void Now (  )  {
-		string currentoad = PlayerPrefs.GetString("Road");
-		switch( currentoad) {
+		string currentRoad = PlayerPrefs.GetString("Road");
+		switch( currentRoad) {
 			case "Road_Start"  :
 				Instantiate( Road_Start , pos.position, pos.rotation);
 				PlayerPrefs.SetString("Road" , "Road_Bridge");

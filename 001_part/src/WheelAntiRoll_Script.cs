@@ -22,24 +22,24 @@ public class WheelAntiRoll_Script : MonoBehaviour
         // extended but gets no force.
         float travelL = 1f;
         float travelR = 1f;
-        bool groundHit = WheelL.GetGroundHit(out wheelHit);
-        if (groundHit)
+        bool groundHitL = WheelL.GetGroundHit(out wheelHit);
+        if (groundHitL)
         {
             travelL = (-WheelL.transform.InverseTransformPoint(wheelHit.point).y - WheelL.radius) / WheelL.suspensionDistance;
         }
-        bool groundHit2 = WheelR.GetGroundHit(out wheelHit);
-        if (groundHit2)
+        bool groundHitR = WheelR.GetGroundHit(out wheelHit);
+        if (groundHitR)
         {
             travelR = (-WheelR.transform.InverseTransformPoint(wheelHit.point).y - WheelR.radius) / WheelR.suspensionDistance;
         }
         // Opposite forces lift the compressed side and press down the extended one. Travel 0.2
         // left and 0.6 right gives 2000 up on the left and 2000 down on the right.
         float antiRollForce = (travelL - travelR) * AntiRoll;
-        if (groundHit)
+        if (groundHitL)
         {
             rigidbody.AddForceAtPosition(WheelL.transform.up * -antiRollForce, WheelL.transform.position);
         }
-        if (groundHit2)
+        if (groundHitR)
         {
             rigidbody.AddForceAtPosition(WheelR.transform.up * antiRollForce, WheelR.transform.position);
         }

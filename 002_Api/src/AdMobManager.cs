@@ -26,14 +26,14 @@ public class AdMobManager : MonoBehaviour
 
     private void RequestBanner ()
     {
-        string adUnintId = "ca-app-pub-0000000000000000/0000000000";
+        string adUnitId = "ca-app-pub-0000000000000000/0000000000";
         // Clean up banner ad before creating a new one.
         if (bannerView != null) {
             bannerView.Destroy ();
         }
 
         // Create a 320x50 banner at the configured position.
-        bannerView = new BannerView (adUnintId, AdSize.Banner, bannerPosition);
+        bannerView = new BannerView (adUnitId, AdSize.Banner, bannerPosition);
 		Debug.Log ("Bannerview : " + bannerView);
         AdRequest request = new AdRequest.Builder ().Build ();
         bannerView.LoadAd (request);
@@ -43,9 +43,9 @@ public class AdMobManager : MonoBehaviour
 
     private void RequestInterstitial ()
     {
-        string adUnintId = "ca-app-pub-0000000000000000/1111111111";
+        string adUnitId = "ca-app-pub-0000000000000000/1111111111";
         // Initialize an InterstitialAd.
-        interstitial = new InterstitialAd (adUnintId);
+        interstitial = new InterstitialAd (adUnitId);
 		Debug.Log ("Interstitial: " + interstitial);
 
         // Load an interstitial ad.

@@ -24,7 +24,7 @@ public class StoreHandler : MonoBehaviour {
     [HideInInspector]
     public List<GameObject> goodstext;
     
-    private Reward firtLaunch_BananaAward;
+    private Reward firstLaunch_BananaAward;
     
     private EventHandler eventHandler;
     
@@ -48,14 +48,14 @@ public class StoreHandler : MonoBehaviour {
         isPurchased = false;
         inAppID = InAppID.DEFAULT;
 
-        firtLaunch_BananaAward = new VirtualItemReward("banana_award",
-                                                       "50 Bananas Award",
-                                                       MyAssets.BANANA_CURRENCY_ID,
-                                                       50
+        firstLaunch_BananaAward = new VirtualItemReward("banana_award",
+                                                        "50 Bananas Award",
+                                                        MyAssets.BANANA_CURRENCY_ID,
+                                                        50
         );
         
-        if(StoreInfo.Currencies.Count > 0 && !firtLaunch_BananaAward.Owned) {
-            firtLaunch_BananaAward.Give();
+        if(StoreInfo.Currencies.Count > 0 && !firstLaunch_BananaAward.Owned) {
+            firstLaunch_BananaAward.Give();
         }
         
         UpdateUI();
